@@ -32,13 +32,13 @@ namespace dial_up_net_win_graf
         /// so only the first len chars hold the address; a byte caps it at 255.
         /// </summary>
         [DllImport("dial_up_win_graf.dll")]
-        public static extern byte	get_ip(char[] ip, out byte len);
+        public static extern byte	get_ip([Out] char[] ip, out byte len);
         [DllImport("dial_up_win_graf.dll")]
-        public static extern byte	get_mask(char[] mask, out byte len);
+        public static extern byte	get_mask([Out] char[] mask, out byte len);
         [DllImport("dial_up_win_graf.dll")]
-        public static extern byte	get_gateway(char[] gateway, out byte len);
+        public static extern byte	get_gateway([Out] char[] gateway, out byte len);
         [DllImport("dial_up_win_graf.dll")]
-        public static extern byte	get_dns(char[] dns, out byte len);
+        public static extern byte	get_dns([Out] char[] dns, out byte len);
         [DllImport("dial_up_win_graf.dll")]
         public static extern byte	start_thread_WG();
         [DllImport("dial_up_win_graf.dll")]

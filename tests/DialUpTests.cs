@@ -1,0 +1,71 @@
+using System;
+using System.Diagnostics;
+using System.Net;
+using System.Threading;
+using dial_up_net_win_graf;
+using Xunit;
+
+// The stand-in's state is global to the process: the tests in this class run one after another.
+public class DialUpTests : IDisposable
+{
+    public void Dispose() => dial_up.stop_thread();
+
+    static void WaitUntil(Func<bool> done)
+    {
+        var clock = Stopwatch.StartNew();
+        while (!done() && clock.ElapsedMilliseconds < 3000) Thread.Sleep(20);
+        Assert.True(done());
+    }
+
+    static void Dial(string entry)
+    {
+        Assert.Equal(0, dial_up.set_parameter(entry, "user", "secret", ""));
+        Assert.Equal(0, dial_up.start_thread());
+        Assert.Equal(0, dial_up.set_command(1));
+        WaitUntil(() => dial_up.get_command() == 0);
+    }
+
+    static string Address(byte result, char[] buffer, byte len)
+    {
+        Assert.Equal(0, result);
+        return new string(buffer, 0, len);
+    }
+
+    [Fact]
+    public void Dialing_an_interface_connects_with_its_addresses()
+    {
+        Dial("lo");
+        Assert.Equal(1, dial_up.get_status());
+        char[] buffer = new char[16];
+        Assert.Equal("127.0.0.1", Address(dial_up.get_ip(buffer, out byte len), buffer, len));
+        Assert.Equal("255.0.0.0", Address(dial_up.get_mask(buffer, out len), buffer, len));
+        Assert.Equal("0.0.0.0", Address(dial_up.get_gateway(buffer, out len), buffer, len));
+        Assert.True(IPAddress.TryParse(Address(dial_up.get_dns(buffer, out len), buffer, len), out _));
+    }
+
+    [Fact]
+    public void Dialing_an_unknown_entry_fails_and_gives_no_address()
+    {
+        Dial("no-such-interface");
+        Assert.Equal(2, dial_up.get_status());
+        Assert.NotEqual(0, dial_up.get_ip(new char[16], out byte len));
+        Assert.Equal(0, len);
+    }
+
+    [Fact]
+    public void Hanging_up_disconnects()
+    {
+        Dial("lo");
+        Assert.Equal(0, dial_up.set_command(2));
+        WaitUntil(() => dial_up.get_command() == 0);
+        Assert.Equal(0, dial_up.get_status());
+    }
+
+    [Fact]
+    public void Empty_entry_and_second_thread_are_refused()
+    {
+        Assert.NotEqual(0, dial_up.set_parameter("", "user", "secret", ""));
+        Assert.Equal(0, dial_up.start_thread());
+        Assert.NotEqual(0, dial_up.start_thread());
+    }
+}
