@@ -1,6 +1,8 @@
 using System;
 using System.Diagnostics;
 using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using System.Threading;
 using dial_up_net_win_graf;
 using Xunit;
@@ -8,7 +10,11 @@ using Xunit;
 // The stand-in's state is global to the process: the tests in this class run one after another.
 public class DialUpTests : IDisposable
 {
-    public void Dispose() => dial_up.stop_thread();
+    public void Dispose()
+    {
+        dial_up.stop_thread();
+        dial_up.stop_thread_WG();
+    }
 
     static void WaitUntil(Func<bool> done)
     {
@@ -67,5 +73,41 @@ public class DialUpTests : IDisposable
         Assert.NotEqual(0, dial_up.set_parameter("", "user", "secret", ""));
         Assert.Equal(0, dial_up.start_thread());
         Assert.NotEqual(0, dial_up.start_thread());
+    }
+
+    static byte[] Ascii(string text) => Encoding.ASCII.GetBytes(text + "\0");
+
+    [Fact]
+    public void Gateway_link_reports_whether_the_gateway_answers()
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        try
+        {
+            ushort port = (ushort)((IPEndPoint)listener.LocalEndpoint).Port;
+            Assert.Equal(0, dial_up.set_parameter_WG(Ascii("user"), Ascii("secret"), Ascii("127.0.0.1"), port));
+            Assert.Equal(0, dial_up.start_thread_WG());
+            WaitUntil(() => dial_up.get_status_WG() == 1);
+            Assert.Equal(0, dial_up.set_new_ping_ip_addr(Ascii("127.0.0.2")));
+            WaitUntil(() => dial_up.get_status_WG() == 2);
+            Assert.Equal(0, dial_up.stop_WG_comm());
+            Thread.Sleep(300);
+            Assert.Equal(0, dial_up.get_status_WG());
+            Assert.Equal(0, dial_up.start_thread_WG());
+            WaitUntil(() => dial_up.get_status_WG() == 2);
+            Assert.Equal(0, dial_up.stop_thread_WG());
+            Assert.Equal(0, dial_up.get_status_WG());
+        }
+        finally
+        {
+            listener.Stop();
+        }
+    }
+
+    [Fact]
+    public void Gateway_link_refuses_a_malformed_ip()
+    {
+        Assert.NotEqual(0, dial_up.set_parameter_WG(Ascii("user"), Ascii("secret"), Ascii("gateway"), 80));
+        Assert.NotEqual(0, dial_up.set_new_ping_ip_addr(Ascii("127.0.0")));
     }
 }

@@ -1,8 +1,9 @@
 using System;
+using System.Text;
 using System.Threading;
 using dial_up_net_win_graf;
 
-// Arguments: [entry] [user] [password]; "-" keeps the default. With the stand-in from stubs/,
+// Arguments: [entry] [user] [password] [gateway ip] [gateway port]; "-" keeps the default. With the stand-in from stubs/,
 // the entry (default lo) names a network interface of this machine.
 string Arg(int i, string fallback) => args.Length > i && args[i] != "-" ? args[i] : fallback;
 
@@ -19,6 +20,16 @@ dial_up.set_command(2);
 while (dial_up.get_command() != 0) Thread.Sleep(50);
 Console.WriteLine($"status after hanging up: {dial_up.get_status()}");
 dial_up.stop_thread();
+
+if (Arg(3, "") != "")
+{
+    byte[] Ascii(string text) => Encoding.ASCII.GetBytes(text + "\0");
+    Console.WriteLine($"set_parameter_WG: {dial_up.set_parameter_WG(Ascii(Arg(1, "")), Ascii(Arg(2, "")), Ascii(Arg(3, "")), ushort.Parse(Arg(4, "80")))}");
+    dial_up.start_thread_WG();
+    Thread.Sleep(1000);
+    Console.WriteLine($"gateway status: {dial_up.get_status_WG()}");
+    dial_up.stop_thread_WG();
+}
 
 void Print(string name, GetAddress get)
 {

@@ -6,11 +6,16 @@
  * of the default route through it (/proc/net/route) and the first nameserver in /etc/resolv.conf
  * (0.0.0.0 where there is none).
  * Commands: 1 dial, 2 hang up. Status: 0 disconnected, 1 connected, 2 dial failed.
+ * Gateway ("WG") link: no login; while communication is on, a thread checks the link about every
+ * 200 ms by a TCP connect to ping address:port_id. Gateway status: 0 not checked or communication off,
+ * 1 the last check connected, 2 it failed.
  * Result codes: 0 success, 1 bad argument, 2 thread already running, 3 not connected.
  */
 #include <arpa/inet.h>
+#include <errno.h>
 #include <ifaddrs.h>
 #include <net/if.h>
+#include <poll.h>
 #include <pthread.h>
 #include <stdint.h>
 #include <stdio.h>
@@ -20,6 +25,7 @@
 enum { RESULT_OK, RESULT_BAD_ARGUMENT, RESULT_RUNNING, RESULT_NOT_CONNECTED };
 enum { CMD_NONE, CMD_DIAL, CMD_HANG_UP };
 enum { STATUS_DISCONNECTED, STATUS_CONNECTED, STATUS_DIAL_FAILED };
+enum { WG_OFF, WG_CONNECTED, WG_FAILED };
 
 #define TEXT_MAX 256
 
@@ -29,6 +35,13 @@ static char entry[TEXT_MAX], user[TEXT_MAX], password[TEXT_MAX], domain[TEXT_MAX
 static char ip[INET_ADDRSTRLEN], mask[INET_ADDRSTRLEN], gateway[INET_ADDRSTRLEN], dns[INET_ADDRSTRLEN];
 static pthread_t dial_thread;
 static volatile int dial_running;
+static char wg_user[TEXT_MAX], wg_password[TEXT_MAX];
+static struct in_addr wg_ping;
+static uint16_t wg_port;
+static uint8_t wg_status;
+static int wg_comm;
+static pthread_t wg_thread;
+static volatile int wg_running;
 
 static void keep(char *dst, const char *src) { snprintf(dst, TEXT_MAX, "%s", src ? src : ""); }
 
@@ -158,3 +171,96 @@ uint8_t get_ip(char *buffer, uint8_t *len) { return copy_address(ip, buffer, len
 uint8_t get_mask(char *buffer, uint8_t *len) { return copy_address(mask, buffer, len); }
 uint8_t get_gateway(char *buffer, uint8_t *len) { return copy_address(gateway, buffer, len); }
 uint8_t get_dns(char *buffer, uint8_t *len) { return copy_address(dns, buffer, len); }
+
+static int parse_ip(const uint8_t *text, struct in_addr *address)
+{
+    return text && inet_pton(AF_INET, (const char *)text, address) == 1;
+}
+
+static uint8_t check_link(struct in_addr address, uint16_t port)
+{
+    struct sockaddr_in to = { .sin_family = AF_INET, .sin_port = htons(port), .sin_addr = address };
+    struct pollfd p = { .fd = socket(AF_INET, SOCK_STREAM | SOCK_NONBLOCK, 0), .events = POLLOUT };
+    int error = 1;
+    socklen_t size = sizeof error;
+    if (p.fd < 0) return WG_FAILED;
+    if (connect(p.fd, (struct sockaddr *)&to, sizeof to) == 0) error = 0;
+    else if (errno == EINPROGRESS && poll(&p, 1, 150) == 1) getsockopt(p.fd, SOL_SOCKET, SO_ERROR, &error, &size);
+    close(p.fd);
+    return error ? WG_FAILED : WG_CONNECTED;
+}
+
+static void *wg_worker(void *unused)
+{
+    while (wg_running) {
+        pthread_mutex_lock(&lock);
+        int comm = wg_comm;
+        struct in_addr address = wg_ping;
+        uint16_t port = wg_port;
+        pthread_mutex_unlock(&lock);
+        if (comm) {
+            uint8_t checked = check_link(address, port);
+            pthread_mutex_lock(&lock);
+            if (wg_comm) wg_status = checked;
+            pthread_mutex_unlock(&lock);
+        }
+        usleep(200000);
+    }
+    return NULL;
+}
+
+uint8_t set_parameter_WG(const uint8_t *user_name, const uint8_t *pass, const uint8_t *ip_text, uint16_t port_id)
+{
+    struct in_addr address;
+    if (!parse_ip(ip_text, &address)) return RESULT_BAD_ARGUMENT;
+    pthread_mutex_lock(&lock);
+    keep(wg_user, (const char *)user_name);
+    keep(wg_password, (const char *)pass);
+    wg_ping = address;
+    wg_port = port_id;
+    pthread_mutex_unlock(&lock);
+    return RESULT_OK;
+}
+
+uint8_t set_new_ping_ip_addr(const uint8_t *ip_text)
+{
+    struct in_addr address;
+    if (!parse_ip(ip_text, &address)) return RESULT_BAD_ARGUMENT;
+    pthread_mutex_lock(&lock);
+    wg_ping = address;
+    pthread_mutex_unlock(&lock);
+    return RESULT_OK;
+}
+
+uint8_t start_thread_WG(void)
+{
+    pthread_mutex_lock(&lock);
+    wg_comm = 1;
+    pthread_mutex_unlock(&lock);
+    if (!wg_running) {
+        wg_running = 1;
+        pthread_create(&wg_thread, NULL, wg_worker, NULL);
+    }
+    return RESULT_OK;
+}
+
+uint8_t get_status_WG(void) { return wg_status; }
+
+uint8_t stop_WG_comm(void)
+{
+    pthread_mutex_lock(&lock);
+    wg_comm = 0;
+    wg_status = WG_OFF;
+    pthread_mutex_unlock(&lock);
+    return RESULT_OK;
+}
+
+uint8_t stop_thread_WG(void)
+{
+    if (wg_running) {
+        wg_running = 0;
+        pthread_join(wg_thread, NULL);
+    }
+    wg_status = WG_OFF;
+    return RESULT_OK;
+}
