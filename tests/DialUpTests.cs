@@ -110,4 +110,23 @@ public class DialUpTests : IDisposable
         Assert.NotEqual(0, dial_up.set_parameter_WG(Ascii("user"), Ascii("secret"), Ascii("gateway"), 80));
         Assert.NotEqual(0, dial_up.set_new_ping_ip_addr(Ascii("127.0.0")));
     }
+
+    [Fact]
+    public void Find_window_hides_a_window_by_its_title()
+    {
+        string title = "find_window test " + Guid.NewGuid();
+        using var window = Process.Start("xmessage", new[] { "-title", title, "find_window test" });
+        try
+        {
+            WaitUntil(() => dial_up.find_window(title, 5) == 0);
+            Assert.Equal(0, dial_up.find_window(title, 0));
+            var info = Process.Start(new ProcessStartInfo("xwininfo", new[] { "-name", title }) { RedirectStandardOutput = true });
+            Assert.Contains("IsUnMapped", info.StandardOutput.ReadToEnd());
+            Assert.NotEqual(0, dial_up.find_window(title + " gone", 5));
+        }
+        finally
+        {
+            window.Kill();
+        }
+    }
 }

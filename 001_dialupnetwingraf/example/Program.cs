@@ -3,8 +3,9 @@ using System.Text;
 using System.Threading;
 using dial_up_net_win_graf;
 
-// Arguments: [entry] [user] [password] [gateway ip] [gateway port]; "-" keeps the default. With the stand-in from stubs/,
-// the entry (default lo) names a network interface of this machine.
+// Arguments: [entry] [user] [password] [gateway ip] [gateway port] [window title] [show_way];
+// "-" keeps the default. With the stand-in from stubs/, the entry (default lo) names a network
+// interface of this machine.
 string Arg(int i, string fallback) => args.Length > i && args[i] != "-" ? args[i] : fallback;
 
 Console.WriteLine($"set_parameter: {dial_up.set_parameter(Arg(0, "lo"), Arg(1, ""), Arg(2, ""), "")}");
@@ -30,6 +31,9 @@ if (Arg(3, "") != "")
     Console.WriteLine($"gateway status: {dial_up.get_status_WG()}");
     dial_up.stop_thread_WG();
 }
+
+if (Arg(5, "") != "")
+    Console.WriteLine($"find_window: {dial_up.find_window(Arg(5, ""), byte.Parse(Arg(6, "5")))}");
 
 void Print(string name, GetAddress get)
 {

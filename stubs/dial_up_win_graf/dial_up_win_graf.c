@@ -9,7 +9,9 @@
  * Gateway ("WG") link: no login; while communication is on, a thread checks the link about every
  * 200 ms by a TCP connect to ping address:port_id. Gateway status: 0 not checked or communication off,
  * 1 the last check connected, 2 it failed.
- * Result codes: 0 success, 1 bad argument, 2 thread already running, 3 not connected.
+ * find_window looks through the window tree of the X display in DISPLAY for a window named title.
+ * Result codes: 0 success, 1 bad argument, 2 thread already running, 3 not connected,
+ * 4 no such window or no display.
  */
 #include <arpa/inet.h>
 #include <errno.h>
@@ -21,8 +23,10 @@
 #include <stdio.h>
 #include <string.h>
 #include <unistd.h>
+#include <X11/Xlib.h>
+#include <X11/Xutil.h>
 
-enum { RESULT_OK, RESULT_BAD_ARGUMENT, RESULT_RUNNING, RESULT_NOT_CONNECTED };
+enum { RESULT_OK, RESULT_BAD_ARGUMENT, RESULT_RUNNING, RESULT_NOT_CONNECTED, RESULT_NOT_FOUND };
 enum { CMD_NONE, CMD_DIAL, CMD_HANG_UP };
 enum { STATUS_DISCONNECTED, STATUS_CONNECTED, STATUS_DIAL_FAILED };
 enum { WG_OFF, WG_CONNECTED, WG_FAILED };
@@ -263,4 +267,41 @@ uint8_t stop_thread_WG(void)
     }
     wg_status = WG_OFF;
     return RESULT_OK;
+}
+
+/* A window can go away while the tree is read: its errors are passed over. */
+static int ignore_error(Display *display, XErrorEvent *error) { return 0; }
+
+static Window find_named(Display *display, Window window, const char *title)
+{
+    char *name = NULL;
+    Window root, parent, *children = NULL, found = None;
+    unsigned count = 0, i;
+    if (XFetchName(display, window, &name) && name) {
+        int same = strcmp(name, title) == 0;
+        XFree(name);
+        if (same) return window;
+    }
+    if (!XQueryTree(display, window, &root, &parent, &children, &count)) return None;
+    for (i = 0; i < count && found == None; i++) found = find_named(display, children[i], title);
+    if (children) XFree(children);
+    return found;
+}
+
+/* show_way as ShowWindow's codes: 0 hides, 2, 6 and 7 minimize, any other shows and raises. */
+uint8_t find_window(const char *title, uint8_t show_way)
+{
+    Display *display = XOpenDisplay(NULL);
+    Window window;
+    if (!display) return RESULT_NOT_FOUND;
+    XSetErrorHandler(ignore_error);
+    window = title ? find_named(display, DefaultRootWindow(display), title) : None;
+    if (window != None) {
+        if (show_way == 0) XUnmapWindow(display, window);
+        else if (show_way == 2 || show_way == 6 || show_way == 7) XIconifyWindow(display, window, DefaultScreen(display));
+        else XMapRaised(display, window);
+        XSync(display, False);
+    }
+    XCloseDisplay(display);
+    return window != None ? RESULT_OK : RESULT_NOT_FOUND;
 }
