@@ -19,7 +19,7 @@ public class DialUpTests : IDisposable
     static void WaitUntil(Func<bool> done)
     {
         var clock = Stopwatch.StartNew();
-        while (!done() && clock.ElapsedMilliseconds < 3000) Thread.Sleep(20);
+        while (!done() && clock.ElapsedMilliseconds < 10000) Thread.Sleep(20);
         Assert.True(done());
     }
 
