@@ -25,11 +25,15 @@ dial_up.stop_thread();
 if (Arg(3, "") != "")
 {
     byte[] Ascii(string text) => Encoding.ASCII.GetBytes(text + "\0");
-    Console.WriteLine($"set_parameter_WG: {dial_up.set_parameter_WG(Ascii(Arg(1, "")), Ascii(Arg(2, "")), Ascii(Arg(3, "")), ushort.Parse(Arg(4, "80")))}");
-    dial_up.start_thread_WG();
-    Thread.Sleep(1000);
-    Console.WriteLine($"gateway status: {dial_up.get_status_WG()}");
-    dial_up.stop_thread_WG();
+    byte result = dial_up.set_parameter_WG(Ascii(Arg(1, "")), Ascii(Arg(2, "")), Ascii(Arg(3, "")), ushort.Parse(Arg(4, "80")));
+    Console.WriteLine($"set_parameter_WG: {result}");
+    if (result == 0)
+    {
+        dial_up.start_thread_WG();
+        Thread.Sleep(1000);
+        Console.WriteLine($"gateway status: {dial_up.get_status_WG()}");
+        dial_up.stop_thread_WG();
+    }
 }
 
 if (Arg(5, "") != "")
